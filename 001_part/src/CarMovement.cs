@@ -168,7 +168,7 @@ public class CarMovement : MonoBehaviour {
       }
     }
 
-    private void Destroy()
+    private void OnDestroy()
     {
         UniRate.Instance.OnUserAttemptToRate -= OnUserAttemptToRate;
         UniRate.Instance.OnUserDeclinedToRate -= OnUserDeclinedToRate;
@@ -213,8 +213,10 @@ public class CarMovement : MonoBehaviour {
         StartCoroutine(CamDelay());
         Suspension();
         Timer();
+        EngineSound();
      
         InterstitialAdShow();
+        PromptRate();
     }
 
     private void InterstitialAdShow(){

@@ -12,14 +12,13 @@ namespace UnityEngine
     public static class Engine
     {
         public static List<GameObject> scene = new List<GameObject>();
-        public static int frame;
+        static int frame;
         static float time;
         class Routine { public IEnumerator e; public float at; public int frame; }
         static List<Routine> routines = new List<Routine>();
 
         public static void Frame()
         {
-            Application.LoadPending();
             frame++;
             time += Time.deltaTime;
             Input.BeginFrame();

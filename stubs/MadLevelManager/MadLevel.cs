@@ -13,15 +13,11 @@ namespace MadLevelManager
 
         public static string currentLevelName { get { return Application.loadedLevelName; } }
 
-        static string[][] Configuration()
-        {
-            return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Levels.txt"))
-                .Where(l => l.Contains(':')).Select(l => l.Split(':').Select(w => w.Trim()).ToArray()).ToArray();
-        }
+        static readonly string[][] levels = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Levels.txt"))
+            .Where(l => l.Contains(':')).Select(l => l.Split(':').Select(w => w.Trim()).ToArray()).ToArray();
 
         static string Next(Type type)
         {
-            var levels = Configuration();
             int current = Array.FindIndex(levels, l => l[0] == currentLevelName);
             var next = levels.Skip(current + 1).FirstOrDefault(l => l[1] == type.ToString());
             return next == null ? null : next[0];
@@ -33,7 +29,7 @@ namespace MadLevelManager
 
         public static void LoadLevelByName(string levelName)
         {
-            if (!Configuration().Any(l => l[0] == levelName)) throw new ArgumentException("no level named " + levelName);
+            if (!levels.Any(l => l[0] == levelName)) throw new ArgumentException("no level named " + levelName);
             Application.LoadLevel(levelName);
         }
     }

@@ -152,6 +152,8 @@ public class CarMovement : MonoBehaviour {
 	}
 
     private void AdMobInterstitial(){
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX"); 
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -243,9 +245,9 @@ public class CarMovement : MonoBehaviour {
         wheelFR.steerAngle = (float)direksiyonaci/10;
         wheelFL.steerAngle = (float)direksiyonaci/10;
         wheelFLtrans.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
-        wheelFRtrans.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
-        wheelRLtrans.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
-        wheelRRtrans.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
+        wheelFRtrans.Rotate(wheelFR.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
+        wheelRLtrans.Rotate(wheelRL.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
+        wheelRRtrans.Rotate(wheelRR.rpm / 60 * 360 * Time.deltaTime, 0f, 0f);
         wheelFLtrans.localEulerAngles = new Vector3( wheelFLtrans.localEulerAngles.x , wheelFL.steerAngle - wheelFLtrans.localEulerAngles.z, wheelFLtrans.localEulerAngles.z );
         wheelFRtrans.localEulerAngles = new Vector3( wheelFRtrans.localEulerAngles.x , wheelFR.steerAngle - wheelFRtrans.localEulerAngles.z, wheelFRtrans.localEulerAngles.z );
     }

@@ -15,6 +15,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() { return loaded; }
         public void Show() { Console.WriteLine("ad: interstitial shown"); }
+        public void Destroy() { loaded = false; Console.WriteLine("ad: interstitial destroyed"); }
     }
 
     public enum AdSize { SmartBanner }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -39,7 +38,7 @@ public class zamanGosterici : MonoBehaviour
 		if (!finished)
 		{
 			timer -= Time.deltaTime;
-			if (!(timer >= 0f))
+			if (timer < 0f)
 			{
 				timer = 0f;
 			}
@@ -47,11 +46,11 @@ public class zamanGosterici : MonoBehaviour
 			minutes = (int)(timer / 60f);
 			if (seconds < 10)
 			{
-				gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutes, ":"), "0"), seconds);
+				gText.text = minutes + ":0" + seconds;
 			}
 			else
 			{
-				gText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutes, ":"), seconds);
+				gText.text = minutes + ":" + seconds;
 			}
 			if (timer == 0f)
 			{
@@ -70,7 +69,7 @@ public class zamanGosterici : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 12, Screen.height / 5, Screen.width / 5, Screen.height / 12), "Restart Level"))
 			{
 				kontrol = false;
-				javaClass.CallStatic("AdMobPatlat", new object[0]);
+				javaClass.CallStatic("AdMobPatlat");
 				Time.timeScale = 1f;
 				Application.LoadLevel(Application.loadedLevelName);
 			}

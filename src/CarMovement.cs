@@ -68,8 +68,8 @@ public class CarMovement : MonoBehaviour {
 
 
     public Texture direksiyon;
-    private bool direksiyondami=false;//dokunma var mý
-    private double direksiyonaci;//açý
+    private bool direksiyondami=false;//dokunma var mı
+    private double direksiyonaci;//açı
     private double deger=0;
     private double ilkdokunmax,ilkdokunmay,dokunmax,dokunmay;
     private bool ilkkeza = false;
@@ -529,7 +529,7 @@ public class CarMovement : MonoBehaviour {
 			for(int i=0;i<Input.touchCount;i++) {
 				var touch = Input.touches[i];
 				if(touch.position.x<width/2){
-					if (touch.phase==TouchPhase.Began){ //Biragidi Dokunma 'Ýlk Dokunma'
+					if (touch.phase==TouchPhase.Began){ //Biragidi Dokunma 'İlk Dokunma'
 						if(touch.position.x>0){
 							if(touch.position.y<height/2){
 								if (touch.position.x<height/2){
@@ -543,7 +543,7 @@ public class CarMovement : MonoBehaviour {
 							}
 						}
 					}
-					if (touch.phase==TouchPhase.Moved){ //Basýlý Tutuluyorsa Kadran 1
+					if (touch.phase==TouchPhase.Moved){ //Basılı Tutuluyorsa Kadran 1
 						if(touch.position.x>0){
 							if(touch.position.y<height/2){
 								if (touch.position.x<height/4){
@@ -661,7 +661,7 @@ public class CarMovement : MonoBehaviour {
 						ilkkezc=false;
 						ilkkezd=false;
 					}
-					if (touch.phase == TouchPhase.Ended) {  // Birak Dokunma 'Basýlý Tutmayý Býraktýðýnda'
+					if (touch.phase == TouchPhase.Ended) {  // Birak Dokunma 'Basılı Tutmayı Bıraktığında'
 						direksiyondami=false;
 					}
 				}

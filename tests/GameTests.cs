@@ -55,7 +55,7 @@ public class GameTests
     int Printed(string text) { return Regex.Matches(printed.ToString(), Regex.Escape(text)).Count; }
 
     [Fact]
-    public void Job01_LevelStartShowsTheTutorialOnlyOnTheFirstStart()
+    public void LevelStartShowsTheTutorialOnlyOnTheFirstStart()
     {
         Assert.Equal(new float[] { 0, 0, 0 }, new[] { car.light1.intensity, car.light2.intensity, car.camlight.intensity });
         Assert.Equal(1, Printed("ad: banner hidden"));
@@ -72,7 +72,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job02_SteeringWheelTurnsTheFrontWheelsAndReturnsWhenLifted()
+    public void SteeringWheelTurnsTheFrontWheelsAndReturnsWhenLifted()
     {
         Input.Press(1, 60, 180);
         Wait(0.04f);
@@ -131,7 +131,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job03_GearTapSwitchesBetweenDriveAndReverse()
+    public void GearTapSwitchesBetweenDriveAndReverse()
     {
         Tap(750, 300);
         Assert.True(Drawn("Button vitesR"));
@@ -140,7 +140,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job04_GasDrivesAllWheelsAndStartsTheCountdown()
+    public void GasDrivesAllWheelsAndStartsTheCountdown()
     {
         Input.Press(1, 750, 60);
         Wait(0.1f);
@@ -152,7 +152,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job05_BrakeLightsAndBrakesUntilLifted()
+    public void BrakeLightsAndBrakesUntilLifted()
     {
         Input.Press(1, 570, 60);
         Wait(0.1f);
@@ -186,7 +186,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job06_WheelMeshesSpinAndSitOnTheGroundOrHang()
+    public void WheelMeshesSpinAndSitOnTheGroundOrHang()
     {
         foreach (var w in wheels) w.rpm = 250;
         var spin = car.wheelRRtrans.localEulerAngles.x;
@@ -199,7 +199,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job07_EnginePitchFollowsTheRearLeftWheel()
+    public void EnginePitchFollowsTheRearLeftWheel()
     {
         car.wheelRL.rpm = 300;
         Wait(0.02f);
@@ -207,7 +207,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job08_CountdownEndsInTimeUpAndRestartReloads()
+    public void CountdownEndsInTimeUpAndRestartReloads()
     {
         Input.Press(1, 750, 60);
         Wait(1.1f);
@@ -226,7 +226,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job09_ParkingCompletesTheLevelWithStarsAndRestartReloads()
+    public void ParkingCompletesTheLevelWithStarsAndRestartReloads()
     {
         Input.Press(1, 750, 60);
         Wait(1);
@@ -283,7 +283,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job10_CrashOnTheGateAndLevelsLeaves()
+    public void CrashOnTheGateAndLevelsLeaves()
     {
         Trigger("OnTriggerEnter", "gate");
         Wait(0.1f);
@@ -296,7 +296,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job11_PauseAndResume()
+    public void PauseAndResume()
     {
         Tap(760, 430);
         Wait(0.02f);
@@ -311,7 +311,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job12_WhiteBoxIsRemovedAndHoldReloads()
+    public void WhiteBoxIsRemovedAndHoldReloads()
     {
         var box = new GameObject("whitebox") { tag = "whitebox" };
         car.gameObject.SendMessage("OnTriggerEnter", box.AddComponent<Collider>());
@@ -325,7 +325,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job13_InterstitialOnceAfterParkingAndOnLevels()
+    public void InterstitialOnceAfterParkingAndOnLevels()
     {
         Park();
         Wait(0.5f);
@@ -339,7 +339,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job14_RatingPromptOnceAfterParking()
+    public void RatingPromptOnceAfterParking()
     {
         Park();
         Wait(0.5f);
@@ -362,7 +362,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job15_LevelClockTimesUpRestartsAndStopsOnFinish()
+    public void LevelClockTimesUpRestartsAndStopsOnFinish()
     {
         Assert.Equal("0:59", Scenes.clock.gText.text);
         Wait(60);
